@@ -12,5 +12,6 @@ namespace Converter4Video.Model
         public static readonly string DOLBY_DIGITAL = "Dolby Digital 5.1";
         public static readonly string DOLBY_SURROUND = "Dolby Surround 7.1";
         public static readonly string KBIT_PER_SECOND = "kbit/s";
+        public static readonly string FRAMES_PER_SECOND = "fps";
     }
 }

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
-using MinoDor;
+using AbDefault;
 
 namespace Converter4Video.View.Converters
 {

@@ -1,11 +1,9 @@
 using AbCommons.ViewModels;
 using Converter4Video.Model;
 using Converter4Video.Model.Formats;
-using Converter4Video.Model.Global;
-using Converter4Video.Model.Input;
-using Converter4Video.Model.Navigation;
-using Converter4Video.Model.Settings;
 using System.Linq;
+using static Converter4Video.Model.Navigation;
+using Preset = Converter4Video.Model.Preset;
 
 namespace Converter4Video.ViewModel.ViewModels
 {
