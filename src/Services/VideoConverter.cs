@@ -63,6 +63,7 @@ namespace Converter4Video.Services
                 {
                     for (int i = 0; i < settingCount; i++)
                     {
+                        _cancellationToken.Token.ThrowIfCancellationRequested();
                         ConvertVideo(vvm, settingsList[i], i, settingCount, isSample);
                     }
                     // Each preset gets a slice of 100 / count whole percent, so the slices can sum
