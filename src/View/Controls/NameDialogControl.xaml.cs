@@ -89,6 +89,8 @@ namespace Converter4Video.View.Controls
     {
       // Whitespace-only text also counts as a given name.
       NameIsGiven = NameBox.Text.Length > 0;
+      // KeyDown comes before a key's text, so a mouse click on Save would miss the last character.
+      FavoriteName = NameBox.Text;
     }
 
     private void this_KeyDown( object sender, KeyEventArgs e )
