@@ -83,13 +83,19 @@ namespace Converter4Video.Tests
             MainViewModel vm = folder.Start();
             SaveFavourite(vm, "Small MKV", Container.MKV, AudioCodec.OPUS);
 
-            PresetViewViewModel presets = folder.Start().ConfigViewModel.PresetViewModel;
+            ConfigViewModel config = folder.Start().ConfigViewModel;
+            PresetViewViewModel presets = config.PresetViewModel;
 
             Assert.Equal(13, presets.Presets.Count);
             Preset favourite = presets.Presets.Last().Preset;
             Assert.Equal(("Small MKV", PresetIcon.Custom, true), (favourite.PresetName, favourite.Icon, favourite.IsCustom));
             Assert.Equal(("MKV", "Opus"), (favourite.Container.Name, favourite.PreferedAudioCodec.Codec));
             Assert.True(favourite.Framerate == Framerate.AUTO && favourite.Resolution == Resolution.AUTO);
+
+            // The expert combo boxes find the read-back container and audio codec among their options.
+            presets.SelectedPreset = presets.Presets.Last();
+            Assert.Contains(config.ExpertConfigViewModel.SelectedContainer, config.ExpertConfigViewModel.ContainerOptions);
+            Assert.Contains(config.ExpertConfigViewModel.SelectedAudioCodec, Container.MKV.AudioCodec);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 
@@ -77,12 +78,12 @@ namespace Converter4Video.Model.Formats
 
         public bool Equals(AudioCodec other)
         {
-            // Channels is compared by array reference, so two codecs with the same channel values
-            // are equal only if they share the same array instance.
+            // Channels is compared by its channels, so a codec read back from JSON equals the
+            // static instance.
             return other != null &&
                    this.Codec.Equals(other.Codec) &&
                    this.Encoder.Equals(other.Encoder) &&
-                   EqualityComparer<AudioChannel[]>.Default.Equals(this.Channels, other.Channels);
+                   StructuralComparisons.StructuralEqualityComparer.Equals(this.Channels, other.Channels);
         }
 
         public override int GetHashCode()
@@ -90,7 +91,7 @@ namespace Converter4Video.Model.Formats
             var hashCode = -1764372767;
             hashCode = (hashCode * -1521134295) + EqualityComparer<string>.Default.GetHashCode(this.Codec);
             hashCode = (hashCode * -1521134295) + EqualityComparer<string>.Default.GetHashCode(this.Encoder);
-            hashCode = (hashCode * -1521134295) + EqualityComparer<AudioChannel[]>.Default.GetHashCode(this.Channels);
+            hashCode = (hashCode * -1521134295) + StructuralComparisons.StructuralEqualityComparer.GetHashCode(this.Channels);
             return hashCode;
         }
 

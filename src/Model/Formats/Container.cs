@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace Converter4Video.Model.Formats
@@ -139,13 +140,13 @@ namespace Converter4Video.Model.Formats
 
         public bool Equals(Container other)
         {
-            // The codec arrays are compared by reference, so a container whose arrays were rebuilt
-            // with the same codecs is not equal to the static instance.
+            // The codec arrays are compared by their codecs, so a container read back from JSON
+            // equals the static instance.
             return other != null &&
                    this.Name.Equals(other.Name) &&
                    this.Ending.Equals(other.Ending) &&
-                   EqualityComparer<VideoCodec[]>.Default.Equals(this.VideoCodec, other.VideoCodec) &&
-                   EqualityComparer<AudioCodec[]>.Default.Equals(this.AudioCodec, other.AudioCodec);
+                   StructuralComparisons.StructuralEqualityComparer.Equals(this.VideoCodec, other.VideoCodec) &&
+                   StructuralComparisons.StructuralEqualityComparer.Equals(this.AudioCodec, other.AudioCodec);
         }
 
         public override int GetHashCode()
@@ -153,8 +154,8 @@ namespace Converter4Video.Model.Formats
             var hashCode = -1084953387;
             hashCode = (hashCode * -1521134295) + EqualityComparer<string>.Default.GetHashCode(this.Name);
             hashCode = (hashCode * -1521134295) + EqualityComparer<string>.Default.GetHashCode(this.Ending);
-            hashCode = (hashCode * -1521134295) + EqualityComparer<VideoCodec[]>.Default.GetHashCode(this.VideoCodec);
-            hashCode = (hashCode * -1521134295) + EqualityComparer<AudioCodec[]>.Default.GetHashCode(this.AudioCodec);
+            hashCode = (hashCode * -1521134295) + StructuralComparisons.StructuralEqualityComparer.GetHashCode(this.VideoCodec);
+            hashCode = (hashCode * -1521134295) + StructuralComparisons.StructuralEqualityComparer.GetHashCode(this.AudioCodec);
             return hashCode;
         }
 
