@@ -61,14 +61,19 @@ namespace Converter4Video.Services
                 int settingCount = settingsList.Count;
                 foreach (VideoViewModel vvm in videos)
                 {
-                    for (int i = 0; i < settingCount; i++)
+                    // A cancelled video runs none of its further presets.
+                    for (int i = 0; i < settingCount && vvm.ConversionState != ConversionErrorState.Cancelled; i++)
                     {
                         _cancellationToken.Token.ThrowIfCancellationRequested();
                         ConvertVideo(vvm, settingsList[i], i, settingCount, isSample);
                     }
                     // Each preset gets a slice of 100 / count whole percent, so the slices can sum
-                    // below 100 (3 presets give 99). This sets the final value.
-                    vvm.Progress = 100;
+                    // below 100 (3 presets give 99). This sets the final value of a video that
+                    // was not cancelled.
+                    if (vvm.ConversionState != ConversionErrorState.Cancelled)
+                    {
+                        vvm.Progress = 100;
+                    }
                 }
 
             }, _cancellationToken.Token).ContinueWith(tsk =>

@@ -88,7 +88,7 @@ namespace Converter4Video.Tests
         public void CancelAllStopsTheRunningVideoAndStartsNoOther()
         {
             using TestFolder folder = new TestFolder();
-            (MainViewModel vm, VideoViewModel first) = ConvertTwoVideosUntilTheFirstProgresses(folder);
+            (MainViewModel vm, VideoViewModel first) = ConvertTwoVideosUntilTheFirstProgresses(folder, ConverterAction.Convert);
 
             vm.Run(ConverterAction.Convert);
             Assert.NotEqual(0, first.Progress);
@@ -96,30 +96,35 @@ namespace Converter4Video.Tests
             TestFolder.WaitUntil(() => vm.CurrentState == SystemStateMachine.State.POSTCONVERSION);
 
             Assert.All(vm.VideoListViewModel.Videos, v => Assert.Equal(ConversionErrorState.Cancelled, v.ConversionState));
+            Assert.NotEqual(100, first.Progress);
             Assert.Empty(Directory.GetFiles(folder.Output));
         }
 
         [Fact]
-        public void CancellingOneVideoLetsTheOthersConvert()
+        public void CancellingOneVideoSkipsItsOtherFavouritesAndLetsTheOthersConvert()
         {
             using TestFolder folder = new TestFolder();
-            (MainViewModel vm, VideoViewModel first) = ConvertTwoVideosUntilTheFirstProgresses(folder);
+            (MainViewModel vm, VideoViewModel first) = ConvertTwoVideosUntilTheFirstProgresses(folder, ConverterAction.SampleFavourites);
 
             vm.CancelVideoCommand.Execute(first);
             TestFolder.WaitUntil(() => vm.CurrentState == SystemStateMachine.State.POSTCONVERSION);
 
             Assert.Equal(ConversionErrorState.Cancelled, first.ConversionState);
-            Assert.Equal(new[] { "second.mp4" }, Directory.GetFiles(folder.Output).Select(Path.GetFileName));
+            Assert.NotEqual(100, first.Progress);
+            Assert.Equal(new[] { "second_TV 1.mp4", "second_TV 2.mp4" }, Directory.GetFiles(folder.Output).Select(Path.GetFileName).OrderBy(n => n));
         }
 
         /// <summary>
-        /// The TV preset takes its time over a 20 s video, so a cancel can land in the middle.
+        /// The TV preset, also kept as two favourites, takes its time over a 20 s video, so a cancel
+        /// can land in the middle.
         /// </summary>
-        private static (MainViewModel, VideoViewModel) ConvertTwoVideosUntilTheFirstProgresses(TestFolder folder)
+        private static (MainViewModel, VideoViewModel) ConvertTwoVideosUntilTheFirstProgresses(TestFolder folder, ConverterAction action)
         {
             MainViewModel vm = folder.Start(folder.MakeVideo("first", 20), folder.MakeVideo("second", 2));
             TestFolder.SelectPreset(vm, "TV");
-            vm.RunCommand.Execute(ConverterAction.Convert);
+            ConfigTests.SaveFavourite(vm, "TV 1", Container.MP4, AudioCodec.AAC);
+            ConfigTests.SaveFavourite(vm, "TV 2", Container.MP4, AudioCodec.AAC);
+            vm.RunCommand.Execute(action);
             VideoViewModel first = vm.VideoListViewModel.Videos[0];
             TestFolder.WaitUntil(() => first.Progress > 0);
             return (vm, first);
