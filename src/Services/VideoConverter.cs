@@ -4,6 +4,7 @@ using Converter4Video.Helper;
 using Converter4Video.Model;
 using Converter4Video.ViewModel.ViewModels;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -35,15 +36,15 @@ namespace Converter4Video.Services
 
         /// <summary>
         /// Keyed by video UID, so a video has at most one entry at a time. Each process-exit
-        /// handler removes its own entry.
+        /// handler removes its own entry. Concurrent, because Cancel reads it from the UI thread.
         /// </summary>
-        public Dictionary<Guid, MyFfmpeg> Conversions { get; private set; }
+        public ConcurrentDictionary<Guid, MyFfmpeg> Conversions { get; private set; }
 
         public VideoConverter(IAbLog log)
         {
             _log = log;
             _ffmpegProgress = new FfmpegOutputParser();
-            Conversions = new Dictionary<Guid, MyFfmpeg>();
+            Conversions = new ConcurrentDictionary<Guid, MyFfmpeg>();
         }
 
 
@@ -91,7 +92,7 @@ namespace Converter4Video.Services
         private void ConvertVideo(VideoViewModel vvm, ConversionSettings setting, int settingIndex, int settingsCount, bool isSample)
         {
             MyFfmpeg ffmpeg = new MyFfmpeg(_log);
-            Conversions.Add(vvm.UID, ffmpeg);
+            Conversions.TryAdd(vvm.UID, ffmpeg);
 
             (string command, string finalFilePath) = setting.GetFfmpegCommand(_log, vvm.Video, isSample);
 
@@ -102,7 +103,7 @@ namespace Converter4Video.Services
             ffmpeg.OnProcessExited += (msg) =>
             {
                 _log.Info($"Process exited ({vvm.UID})");
-                Conversions.Remove(vvm.UID);
+                Conversions.TryRemove(vvm.UID, out _);
             };
 
             ffmpeg.OnProgress += (msg) =>
