@@ -14,7 +14,7 @@ namespace Converter4Video.Model
     {
         private const int MillisecPerSec = 1000;
         /// <summary>
-        /// Sample length in ms; the "-t 10.0" below must match it.
+        /// Sample length in ms; the "-t" below is derived from it.
         /// </summary>
         public const int ExampleDuration = 10000;
 
@@ -43,7 +43,7 @@ namespace Converter4Video.Model
                 if (isSample && video.DurationInMillis > ExampleDuration)
                 {
                     // Written before -i, so -t and -ss apply to the input.
-                    command += $"-t {10}.0 ";
+                    command += $"-t {ExampleDuration / MillisecPerSec}.0 ";
 
                     int start = video.DurationInMillis / 3;
 

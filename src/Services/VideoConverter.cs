@@ -121,7 +121,7 @@ namespace Converter4Video.Services
                             // A sample reads 10 s starting one third in, so the denominator
                             // becomes a third of the length plus 10000 ms. For example, a 60000 ms
                             // video gives 30000.
-                            videoDuration = videoDuration / 3 + 10000;
+                            videoDuration = videoDuration / 3 + ConversionSettings.ExampleDuration;
                         }
 
                         // Example: 3 presets, index 1, halfway through. The slice is 33 and the
