@@ -10,7 +10,7 @@ namespace Converter4Video.Helper
     {
         public static readonly CloseApplicationCommand CloseApplication = new CloseApplicationCommand();
         public static readonly AbDefault.ViewModel.Commands.ShowApplicationCommand ShowApplication = new AbDefault.ViewModel.Commands.ShowApplicationCommand();
-        public static readonly MinimizeApplicationCommand MinimzeApplication = new MinimizeApplicationCommand();
+        public static readonly MinimizeApplicationCommand MinimizeApplication = new MinimizeApplicationCommand();
         public static readonly ToggleApplicationSizeCommand ToggleApplication = new ToggleApplicationSizeCommand();
     }
 }

@@ -28,9 +28,9 @@ namespace Converter4Video.Services
         public EventHandler OnAllVideoFinish { get; set; }
 
         private readonly IAbLog _log;
-        private readonly FfmpegOutputParser _ffmpegProgress;
+        private readonly FfmpegOutputParser _outputParser;
 
-        private CancellationTokenSource _cancellationToken;
+        private CancellationTokenSource _cancellationTokenSource;
 
         private List<VideoViewModel> _videos;
 
@@ -43,7 +43,7 @@ namespace Converter4Video.Services
         public VideoConverter(IAbLog log)
         {
             _log = log;
-            _ffmpegProgress = new FfmpegOutputParser();
+            _outputParser = new FfmpegOutputParser();
             Conversions = new ConcurrentDictionary<Guid, MyFfmpeg>();
         }
 
@@ -55,7 +55,7 @@ namespace Converter4Video.Services
         {
             _log.Info($"Start converting videos (Videos: {videos.Count}, Presets: {settingsList.Count}, Sample: {isSample})");
             _videos = videos;
-            _cancellationToken = new CancellationTokenSource();
+            _cancellationTokenSource = new CancellationTokenSource();
 
             Task.Run(() =>
             {
@@ -65,7 +65,7 @@ namespace Converter4Video.Services
                     // A cancelled video runs none of its further presets.
                     for (int i = 0; i < settingCount && vvm.ConversionState != ConversionErrorState.Cancelled; i++)
                     {
-                        _cancellationToken.Token.ThrowIfCancellationRequested();
+                        _cancellationTokenSource.Token.ThrowIfCancellationRequested();
                         ConvertVideo(vvm, settingsList[i], i, settingCount, isSample);
                     }
                     // Each preset gets a slice of 100 / count whole percent, so the slices can sum
@@ -77,7 +77,7 @@ namespace Converter4Video.Services
                     }
                 }
 
-            }, _cancellationToken.Token).ContinueWith(tsk =>
+            }, _cancellationTokenSource.Token).ContinueWith(tsk =>
             {
                 _log.Debug("Conversion consumer thread finished");
                 // The continuation runs whether the task completed, faulted or was cancelled.
@@ -109,10 +109,10 @@ namespace Converter4Video.Services
             ffmpeg.OnProgress += (msg) =>
             {
                 _log.Info("OnProgress: " + msg);
-                FfmpegLineTypes lineType = _ffmpegProgress.GetLineType(msg);
+                FfmpegLineTypes lineType = _outputParser.GetLineType(msg);
                 if (lineType == FfmpegLineTypes.LINE_PROGRESS)
                 {
-                    FfmpegProgressInfo info = _ffmpegProgress.GetProgressInformation(msg, lineType);
+                    FfmpegProgressInfo info = _outputParser.GetProgressInformation(msg, lineType);
                     try
                     {
                         int videoDuration = vvm.Video.DurationInMillis;
@@ -193,7 +193,7 @@ namespace Converter4Video.Services
         {
             _log.Info("Cancelling all conversions");
 
-            _cancellationToken.Cancel();
+            _cancellationTokenSource.Cancel();
 
             foreach (VideoViewModel vvm in _videos)
             {

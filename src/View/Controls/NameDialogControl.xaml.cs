@@ -17,7 +17,7 @@ namespace Converter4Video.View.Controls
     {
       InitializeComponent();
       // Hooked once here, so the name box regains focus every time the dialog is shown again.
-      IsVisibleChanged += LoginControl_IsVisibleChanged;
+      IsVisibleChanged += NameDialogControl_IsVisibleChanged;
     }
 
     #region Dependency properties
@@ -58,7 +58,7 @@ namespace Converter4Video.View.Controls
     /// Focusing right away can fail while the control is still being laid out. ContextIdle runs the
     /// call after layout and rendering.
     /// </summary>
-    private void LoginControl_IsVisibleChanged( object sender, DependencyPropertyChangedEventArgs e )
+    private void NameDialogControl_IsVisibleChanged( object sender, DependencyPropertyChangedEventArgs e )
     {
       if( ( bool )e.NewValue )
       {
