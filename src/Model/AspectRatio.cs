@@ -25,7 +25,7 @@ namespace Converter4Video.Model
                     return ModelNameHelper.AUTO;
                 }
 
-                return $"{Width.ToString()}:{Height.ToString()}";
+                return $"{Width}:{Height}";
             }
         }
 

@@ -14,14 +14,14 @@ namespace Converter4Video.Model
 
         public int Id { get; set; }
 
-        public Converter4Video.Model.Formats.Container Container { get; set; }
-        public Converter4Video.Model.Formats.VideoCodec PreferedVideoCodec { get; set; }
-        public Converter4Video.Model.Formats.AudioCodec PreferedAudioCodec { get; set; }
-        public Converter4Video.Model.Formats.Resolution Resolution { get; set; }
-        public Converter4Video.Model.Formats.AudioBitrate AudioBitrate { get; set; }
-        public Converter4Video.Model.Formats.VideoBitrate VideoBitrate { get; set; }
-        public Converter4Video.Model.Formats.Framerate Framerate { get; set; }
-        public Converter4Video.Model.Formats.AudioChannel AudioChannel { get; set; }
+        public Container Container { get; set; }
+        public VideoCodec PreferedVideoCodec { get; set; }
+        public AudioCodec PreferedAudioCodec { get; set; }
+        public Resolution Resolution { get; set; }
+        public AudioBitrate AudioBitrate { get; set; }
+        public VideoBitrate VideoBitrate { get; set; }
+        public Framerate Framerate { get; set; }
+        public AudioChannel AudioChannel { get; set; }
 
         public PresetIcon Icon { get; set; }
 

@@ -131,7 +131,7 @@ namespace Converter4Video.Services
                         int percentageFromSettingCount =  singlePercentageSettingCount * settingIndex;
 
                         progress = Convert.ToInt32((Math.Round(info.Position.TotalMilliseconds / videoDuration * singlePercentageSettingCount)) + percentageFromSettingCount);
-                        _log.Debug($"{info.Position.TotalMilliseconds.ToString()}/ {videoDuration.ToString()}, Percentage {progress.ToString()}");
+                        _log.Debug($"{info.Position.TotalMilliseconds}/ {videoDuration}, Percentage {progress}");
                         vvm.Progress = progress;
                         OnVideoProgress.Invoke(vvm);
                     }

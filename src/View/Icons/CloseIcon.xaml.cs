@@ -46,6 +46,6 @@ namespace Converter4Video.View.Icons
 
         [System.ComponentModel.Browsable(true)]
         [System.ComponentModel.Category("Common")]
-        public object CommandParameter { get { return (object)GetValue(CommandParameterProperty); } set { SetValue(CommandParameterProperty, value); } }
+        public object CommandParameter { get { return GetValue(CommandParameterProperty); } set { SetValue(CommandParameterProperty, value); } }
     }
 }
