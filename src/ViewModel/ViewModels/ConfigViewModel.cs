@@ -44,7 +44,7 @@ namespace Converter4Video.ViewModel.ViewModels
             // The view names compared here must match those set in OnNavigateEvent; any other
             // value falls through to the expert settings.
             if(SelectedNavigationView == "PresetView")
-                return PresetViewModel.SelectedPreset.Preset; //Selected Preset from PresetView
+                return PresetViewModel.SelectedPreset?.Preset; //Selected Preset from PresetView, null while none is picked
             // Builds a new preset from the current expert settings on every call.
             return new Model.Preset(ExpertConfigViewModel); //Selected Preset from ExpertView
         }

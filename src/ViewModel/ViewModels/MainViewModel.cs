@@ -86,9 +86,9 @@ namespace Converter4Video.ViewModel.ViewModels
             {
                 presets = ConfigViewModel.PresetViewModel.Favourites;
             }
-            else if (ConfigViewModel.SelectedNavigationView != "PresetView" || ConfigViewModel.PresetViewModel.SelectedPreset != null)
+            else if (ConfigViewModel.GetSelectedPreset() is Preset selected)
             {
-                presets.Add(ConfigViewModel.GetSelectedPreset());
+                presets.Add(selected);
             }
 
             if (CurrentState == SystemStateMachine.State.ISCONVERTING || videos.Count == 0 || presets.Count == 0)
